@@ -34,7 +34,7 @@ namespace iTransfer
             // 
             resources.ApplyResources(this.notifyIcon, "notifyIcon");
             this.notifyIcon.ContextMenuStrip = this.menuStrip;
-            this.notifyIcon.Click += new System.EventHandler(this.NotifyIconClick);
+            this.notifyIcon.MouseClick += new System.Windows.Forms.MouseEventHandler(this.NotifyIconClick);
             // 
             // menuStrip
             // 

@@ -1,0 +1,11 @@
+using System;
+
+namespace iTransfer
+{
+    interface MessageReceiverListener
+    {
+        void ReceiveFile(String file);
+
+        void ReceiveText(String text);
+    }
+}

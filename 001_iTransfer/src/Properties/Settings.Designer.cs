@@ -1,0 +1,25 @@
+namespace iTransfer.Properties {
+    
+    [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
+    internal sealed partial class Settings : global::System.Configuration.ApplicationSettingsBase {
+        
+        private static Settings defaultInstance = ((Settings)(global::System.Configuration.ApplicationSettingsBase.Synchronized(new Settings())));
+        
+        public static Settings Default {
+            get {
+                return defaultInstance;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("")]
+        public string RecvPath {
+            get {
+                return ((string)(this["RecvPath"]));
+            }
+            set {
+                this["RecvPath"] = value;
+            }
+        }
+    }
+}
