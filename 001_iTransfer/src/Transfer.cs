@@ -116,7 +116,7 @@ namespace iTransfer
         }
 
         //包格式: 4字节大端长度 + 包内容
-        private static byte[] ReadPacket(Stream stream)
+        internal static byte[] ReadPacket(Stream stream)
         {
             byte[] head = ReadBytes(stream, 4);
             if (head == null)
