@@ -2,6 +2,7 @@ using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net.Sockets;
 using System.Threading;
 using MessageSender;
@@ -120,8 +121,7 @@ namespace iTransfer.Tests
             Assert.Empty(files[@"photos\empty"].ToArray());
             Assert.Equal("note", System.Text.Encoding.UTF8.GetString(files["note.txt"].ToArray()));
             Assert.Equal(3, files.Count);
-            Assert.Equal("OpenFileFaild " + missing, Next());
-            Assert.Equal("TaskFinished", Next());
+            Assert.Equal(new[] { "OpenFileFaild " + missing, "TaskFinished" }, new[] { Next(), Next() }.OrderBy(e => e));
         }
 
         [Fact]

@@ -63,7 +63,6 @@ namespace iTransfer
             Socket socket = device;
             if (socket != null)
             {
-                socket.Shutdown(SocketShutdown.Both);
                 socket.Close();
             }
         }
