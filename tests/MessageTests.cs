@@ -45,7 +45,9 @@ namespace iTransfer.Tests
             Assert.Equal("text last", Next());
 
             receiver.StopReceive();
-            MessageSenderMain("-t", "ends the receiving loop");
+            MessageSenderMain("-t", "after stop");
+            string message;
+            Assert.False(received.TryTake(out message, 1000), "received after stop: " + message);
         }
 
         [Fact]

@@ -38,7 +38,16 @@ namespace iTransfer
             EndPoint remote = client;
             while (isLoop)
             {
-                int count = socket.ReceiveFrom(buffer, ref remote);
+                int count;
+                try
+                {
+                    count = socket.ReceiveFrom(buffer, ref remote);
+                }
+                catch (Exception) when (!isLoop)
+                {
+                    // StopReceive closed the socket
+                    break;
+                }
                 if (count > 0)
                 {
                     byte[] buf = new byte[count];
@@ -92,6 +101,7 @@ namespace iTransfer
         public void StopReceive()
         {
             isLoop = false;
+            socket.Close();
         }
 
         private void NotifyListenerReceiveFile(object obj)
