@@ -87,7 +87,12 @@ namespace iTransfer
             var filename = Encoding.UTF8.GetString(bName);
             fileName = filename.Replace("/", @"\");
             index += length0;
-            index += 8; //跳过总长度
+            //总长度
+            totalLength = 0;
+            for (int i = 0; i < 8; i++)
+            {
+                totalLength = (totalLength << 8) + buffer[index++];
+            }
             byte b2 = buffer[index++];
             byte b3 = buffer[index++];
             byte b4 = buffer[index++];

@@ -133,12 +133,14 @@ namespace MessageSender
 
             string tmp = Encoding.UTF8.GetString(tmpBytes);
             fileName = tmp.Replace("/", "\\");
-            // The 8-byte totalLength field is skipped here, so totalLength keeps whatever value it
-            // had before the call.
             index += tmplength;
 
             //totalLength
-            index += 8;
+            totalLength = 0;
+            for (int i = 0; i < 8; i++)
+            {
+                totalLength = (totalLength << 8) | buffer[index++];
+            }
 
             //location
             byte b0 = buffer[index++];

@@ -59,6 +59,8 @@ namespace MessageSender
                 packet.text = sendBuffer;
                 SendBuffer(packet.Pack());
             }
+
+            sender.Close();
         }
     }
 }

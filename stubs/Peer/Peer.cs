@@ -112,12 +112,7 @@ namespace MessageSender
                     case PacketCMD.FILE:
                         FilePacket file = new FilePacket();
                         file.Unpack(buffer);
-                        long total = 0;
-                        for (int i = 4 + ((buffer[2] << 8) | buffer[3]), end = i + 8; i < end; i++)
-                        {
-                            total = (total << 8) | buffer[i];
-                        }
-                        Console.WriteLine("file: " + file.fileName + " at " + file.location + " of " + total);
+                        Console.WriteLine("file: " + file.fileName + " at " + file.location + " of " + file.totalLength);
                         string path = LocalPath(file.fileName);
                         Directory.CreateDirectory(Path.GetDirectoryName(path));
                         using (FileStream stream = new FileStream(path, file.location == 0 ? FileMode.Create : FileMode.OpenOrCreate))
