@@ -59,8 +59,8 @@ namespace iTransfer
 
         private void ProcessRecv(byte[] buffer)
         {
-            byte subtype = buffer[0];
-            if (subtype != PacketCMD.MSG_VERSION)
+            byte version = buffer[0];
+            if (version != PacketCMD.MSG_VERSION)
             {
                 return;
             }
