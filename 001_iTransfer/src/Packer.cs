@@ -54,22 +54,22 @@ namespace iTransfer
             Buffer.BlockCopy(filename, 0, buffer, index, filename.Length);
             index += filename.Length;
 
-            buffer[index++] = (byte)((totalLength >> 0x38) & 0xff);
-            buffer[index++] = (byte)((totalLength >> 0x30) & 0xff);
-            buffer[index++] = (byte)((totalLength >> 0x28) & 0xff);
-            buffer[index++] = (byte)((totalLength >> 0x20) & 0xff);
-            buffer[index++] = (byte)((totalLength >> 0x18) & 0xff);
-            buffer[index++] = (byte)((totalLength >> 0x10) & 0xff);
-            buffer[index++] = (byte)((totalLength >> 0x08) & 0xff);
+            buffer[index++] = (byte)((totalLength >> 56) & 0xff);
+            buffer[index++] = (byte)((totalLength >> 48) & 0xff);
+            buffer[index++] = (byte)((totalLength >> 40) & 0xff);
+            buffer[index++] = (byte)((totalLength >> 32) & 0xff);
+            buffer[index++] = (byte)((totalLength >> 24) & 0xff);
+            buffer[index++] = (byte)((totalLength >> 16) & 0xff);
+            buffer[index++] = (byte)((totalLength >> 8) & 0xff);
             buffer[index++] = (byte)(totalLength & 0xff);
 
-            buffer[index++] = (byte)((location >> 0x38) & 0xff);
-            buffer[index++] = (byte)((location >> 0x30) & 0xff);
-            buffer[index++] = (byte)((location >> 0x28) & 0xff);
-            buffer[index++] = (byte)((location >> 0x20) & 0xff);
-            buffer[index++] = (byte)((location >> 0x18) & 0xff);
-            buffer[index++] = (byte)((location >> 0x10) & 0xff);
-            buffer[index++] = (byte)((location >> 0x08) & 0xff);
+            buffer[index++] = (byte)((location >> 56) & 0xff);
+            buffer[index++] = (byte)((location >> 48) & 0xff);
+            buffer[index++] = (byte)((location >> 40) & 0xff);
+            buffer[index++] = (byte)((location >> 32) & 0xff);
+            buffer[index++] = (byte)((location >> 24) & 0xff);
+            buffer[index++] = (byte)((location >> 16) & 0xff);
+            buffer[index++] = (byte)((location >> 8) & 0xff);
             buffer[index++] = (byte)(location & 0xff);
             Buffer.BlockCopy(content, 0, buffer, index, content.Length);
             return buffer;
@@ -81,12 +81,12 @@ namespace iTransfer
             int length = buffer.Length;
             byte b0 = buffer[index++];
             byte b1 = buffer[index++];
-            int length0 = (b0 << 8) + b1;
-            byte[] bName = new byte[length0];
-            Buffer.BlockCopy(buffer, index, bName, 0, length0);   
+            int nameLength = (b0 << 8) + b1;
+            byte[] bName = new byte[nameLength];
+            Buffer.BlockCopy(buffer, index, bName, 0, nameLength);   
             var filename = Encoding.UTF8.GetString(bName);
             fileName = filename.Replace("/", @"\");
-            index += length0;
+            index += nameLength;
             //总长度
             totalLength = 0;
             for (int i = 0; i < 8; i++)
@@ -101,10 +101,10 @@ namespace iTransfer
             byte b7 = buffer[index++];
             byte b8 = buffer[index++];
             byte b9 = buffer[index++];
-            location = ((long)b2 << 56) + ((long)b3 << 48) + ((long)b4 << 40) + ((long)b5 << 32) + ((long)b6 << 24) + ((long)b7 << 16) + ((long)b8 << 8) + (long)b9;
-            int length1 = length - index;
-            content = new byte[length1];
-            Buffer.BlockCopy(buffer, index, content, 0, length1);
+            location = ((long)b2 << 56) + ((long)b3 << 48) + ((long)b4 << 40) + ((long)b5 << 32) + ((long)b6 << 24) + ((long)b7 << 16) + ((long)b8 << 8) + b9;
+            int contentLength = length - index;
+            content = new byte[contentLength];
+            Buffer.BlockCopy(buffer, index, content, 0, contentLength);
         }
     }
 
