@@ -9,32 +9,32 @@ namespace MessageSender
     /// </summary>
     class PacketCMD
     {
-        public const byte PACKET_VERSION = (byte)0;
+        public const byte PACKET_VERSION = 0;
 
         /// <summary>
         /// 剪贴板
         /// </summary>
-        public const byte PASTEBOARD = (byte)1;
+        public const byte PASTEBOARD = 1;
         /// <summary>
         /// 文件
         /// </summary>
-        public const byte FILE = (byte)2;
+        public const byte FILE = 2;
         /// <summary>
         /// 目录
         /// </summary>
-        public const byte DIRECTORT = (byte)3;
+        public const byte DIRECTORT = 3;
         /// <summary>
         /// 传输任务启动
         /// </summary>
-        public const byte TASKBEGAIN = (byte)4;
+        public const byte TASKBEGAIN = 4;
         /// <summary>
         /// 传输任务结束
         /// </summary>
-        public const byte TASKEND = (byte)5;
+        public const byte TASKEND = 5;
 
-        public const byte MSG_VERSION = (byte)0;
-        public const byte MSG_FILE = (byte)1;
-        public const byte MSG_TEXT = (byte)2;
+        public const byte MSG_VERSION = 0;
+        public const byte MSG_FILE = 1;
+        public const byte MSG_TEXT = 2;
     }
 
     /// <summary>
@@ -158,7 +158,7 @@ namespace MessageSender
             location += (long)(b4) << 24;
             location += (long)(b5) << 16;
             location += (long)(b6) << 8;
-            location += (long)(b7);
+            location += b7;
 
             // Whatever follows the location field is taken as content, so the content length is
             // never stored in the packet; an empty remainder gives an empty array.
