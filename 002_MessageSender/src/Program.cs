@@ -10,7 +10,6 @@ namespace MessageSender
         /// SendBuffer opens a fresh UDP socket for each call and closes it after one datagram, so
         /// no socket outlives the send.
         /// </summary>
-        [STAThread]
         static void SendBuffer(byte[] buffer)
         {
             // 过大不传
